@@ -1,0 +1,12 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class Slot : MonoBehaviour
+{
+    public Item item;
+    public Image itemImgae;
+    public void Show()
+    {
+        itemImgae.sprite = item.itemImage;
+    }
+}
