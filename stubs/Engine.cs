@@ -34,6 +34,19 @@ namespace UnityStandIn
             go.components.Add(c);
         }
 
+        // A script's public string, array and List fields start empty, not null, as Unity's serializer leaves them.
+        internal static void Serialize(Component c)
+        {
+            foreach (var f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
+            {
+                if (f.GetValue(c) != null) continue;
+                if (f.FieldType == typeof(string)) f.SetValue(c, "");
+                else if (f.FieldType.IsArray) f.SetValue(c, Array.CreateInstance(f.FieldType.GetElementType(), 0));
+                else if (f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>))
+                    f.SetValue(c, Activator.CreateInstance(f.FieldType));
+            }
+        }
+
         internal static void Created(GameObject go)
         {
             objects.Add(go);

@@ -79,6 +79,7 @@ namespace UnityEngine
         public Component AddComponent(Type type)
         {
             var c = (Component)Activator.CreateInstance(type, true);
+            Engine.Serialize(c);
             Engine.Attach(this, c);
             Engine.Refresh(this, c);
             return c;
