@@ -5,6 +5,7 @@ public class GameOverButton : MonoBehaviour
     public void Restart()
     {
         UIManager.CloseGameOverPanel();
+        UIManager.ClosePrograss();
         Destroy(GameManager.gm.gameObject);
         Destroy(PostManager.pm.gameObject);
         Destroy(LightManager.lm.gameObject);
