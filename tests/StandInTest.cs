@@ -11,19 +11,19 @@ using Xunit;
 // exception reached the log.
 public abstract class StandInTest : IDisposable
 {
-    readonly string prefsPath = Path.GetTempFileName();
+    protected readonly string PrefsPath = Path.GetTempFileName();
 
     protected StandInTest()
     {
         Host.Reset();
-        Host.LoadPrefs(prefsPath);
+        Host.LoadPrefs(PrefsPath);
     }
 
     public void Dispose()
     {
         var errors = Host.Errors.ToList();
         Host.Reset();
-        File.Delete(prefsPath);
+        File.Delete(PrefsPath);
         Assert.Empty(errors);
     }
 }
