@@ -292,6 +292,7 @@ public class JobTests : GameTest
         Game.Click("CheckButton");
         Game.Wait(0.1f);
         Assert.True(Shown("Nightmare(Clone)"));
+        Assert.Equal(1, GameManager.gm.GetComponent<CinemachineImpulseSource>().ImpulseCount);
         Game.Wait(7);
         Assert.True(Shown("GameOverPanel"));
         Assert.Equal("你死于睡梦之中,那一定是个噩梦", Label("DiedReson"));

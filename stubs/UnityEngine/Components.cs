@@ -26,7 +26,6 @@ namespace UnityEngine
         public void SetFloat(string name, float value) => parameters[name] = value;
         public void SetBool(string name, bool value) => parameters[name] = value;
         public float GetFloat(string name) => parameters.TryGetValue(name, out var v) ? (float)v : 0;
-        public bool GetBool(string name) => parameters.TryGetValue(name, out var v) && (bool)v;
     }
 
     public class ParticleSystem : Component
@@ -39,7 +38,6 @@ namespace UnityEngine
     public class SpriteRenderer : Component
     {
         public Sprite sprite { get; set; }
-        public Color color { get; set; } = Color.white;
     }
 }
 

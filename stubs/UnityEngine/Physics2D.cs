@@ -15,11 +15,10 @@ namespace UnityEngine
     public class BoxCollider2D : Collider2D
     {
         public Vector2 size { get; set; } = new Vector2(1, 1);
-        public Vector2 offset { get; set; }
 
         internal bool Overlaps(BoxCollider2D other)
         {
-            Vector2 a = (Vector2)transform.position + offset, b = (Vector2)other.transform.position + other.offset;
+            Vector2 a = transform.position, b = other.transform.position;
             return System.Math.Abs(a.x - b.x) * 2 < size.x + other.size.x && System.Math.Abs(a.y - b.y) * 2 < size.y + other.size.y;
         }
     }

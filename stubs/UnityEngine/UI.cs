@@ -37,7 +37,6 @@ namespace UnityEngine.UI
         public Sprite sprite { get; set; }
         public Color color { get; set; } = Color.white;
         public bool raycastTarget { get; set; } = true;
-        public RectTransform rectTransform => (RectTransform)transform;
     }
 
     public class Mask : MonoBehaviour
