@@ -308,10 +308,10 @@ namespace UnityStandIn
                 }
             if (Time.timeScale > 0)
             {
-                foreach (var b in Running()) if (b.isActiveAndEnabled) Send(b, "FixedUpdate");
+                foreach (var b in Running()) Send(b, "FixedUpdate");
                 Physics2D.Step(FrameTime);
             }
-            foreach (var b in Running()) if (!b.destroyed && b.isActiveAndEnabled) Send(b, "Update");
+            foreach (var b in Running()) Send(b, "Update");
             foreach (var due in invokes.Where(i => i.due <= Time.time).ToList())
             {
                 invokes.Remove(due);

@@ -20,7 +20,6 @@ namespace UnityStandIn
             UnityEngine.Time.time = UnityEngine.Time.deltaTime = 0;
             UnityEngine.Time.timeScale = 1;
             Input.Reset();
-            PointerOverUI = false;
             QuitRequested = false;
             UnityEngine.Random.InitState(0);
             DG.Tweening.DOTween.Reset();
@@ -83,7 +82,6 @@ namespace UnityStandIn
         public static void PressButton(string button) => Input.buttonsDown.Add(button);
         public static void SetTouch(Vector2? position) =>
             Input.touch = position is Vector2 p ? new Touch { position = p, phase = TouchPhase.Began } : (Touch?)null;
-        public static bool PointerOverUI { get; set; }
 
         public static IReadOnlyList<string> Log => Engine.log;
         public static IReadOnlyList<string> Errors => Engine.errors;

@@ -110,10 +110,11 @@ namespace UnityEngine.EventSystems
         public RaycastResult pointerCurrentRaycast { get; set; }
     }
 
-    // One event system in every scene; the host says whether its pointer is on a UI object.
+    // One event system in every scene. The host's touch lies on the game view (its presses on UI objects
+    // are pointer events, not touches), so a touch is never over a UI object.
     public class EventSystem
     {
         public static EventSystem current { get; } = new EventSystem();
-        public bool IsPointerOverGameObject(int pointerId) => Host.PointerOverUI;
+        public bool IsPointerOverGameObject(int pointerId) => false;
     }
 }
