@@ -291,10 +291,19 @@ namespace Example
 
         // ---------------------------------------------------------------- common part of scenes 1–4
 
-        /// <summary>Managers, Canvas, Player and SceneCanvas, in SCENES.md's order.</summary>
+        /// <summary>DataManager, Player, the other managers, Canvas and SceneCanvas, in SCENES.md's order.</summary>
         static (GameObject player, GameObject sceneCanvas) GameCommon()
         {
             Make("DataManager", null, typeof(DataManager));
+            // The player before GameManager: FlashLight.Start reads the saved power before a night turns it on.
+            var player = At("Player", 0, null, typeof(Rigidbody2D), typeof(BoxCollider2D),
+                typeof(TalnetiaMovement), typeof(FlashLight));
+            player.tag = "Player";
+            player.GetComponent<BoxCollider2D>().size = new Vector2(0.3f, 1.6f);
+            var flash = player.GetComponent<FlashLight>();
+            flash.flashLight = Make("Flashlight", player).AddComponent<Light2D>();
+            flash.flashLightP = Make("PlayerLight", player).AddComponent<Light2D>();
+            Make("PlayerSprite", player, typeof(Animator), typeof(TalnetiaAnimation));
             var gm = Make("GameManager", null, typeof(CinemachineImpulseSource)).AddComponent<GameManager>();
             var nightmare = At("Nightmare", 1.7f, null, typeof(SpriteRenderer), typeof(Nightmare));
             nightmare.GetComponent<SpriteRenderer>().sprite = Spr("nightmare");
@@ -312,14 +321,6 @@ namespace Example
             Audio();
             MainCanvas();
 
-            var player = At("Player", 0, null, typeof(Rigidbody2D), typeof(BoxCollider2D),
-                typeof(TalnetiaMovement), typeof(FlashLight));
-            player.tag = "Player";
-            player.GetComponent<BoxCollider2D>().size = new Vector2(0.3f, 1.6f);
-            var flash = player.GetComponent<FlashLight>();
-            flash.flashLight = Make("Flashlight", player).AddComponent<Light2D>();
-            flash.flashLightP = Make("PlayerLight", player).AddComponent<Light2D>();
-            Make("PlayerSprite", player, typeof(Animator), typeof(TalnetiaAnimation));
             return (player, UI("SceneCanvas", null));
         }
 

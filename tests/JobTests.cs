@@ -354,17 +354,19 @@ public class JobTests : GameTest
     [Fact]
     public void Job20_Flashlight()
     {
-        Save(3, -2.8f, false, ("batteryNum", 1));
-        PlayerPrefs.SetFloat("flashPower", 1);
+        // A night save with a battery and some power: the load keeps both.
+        Save(3, -2.8f, true, ("batteryNum", 1));
+        PlayerPrefs.SetFloat("flashPower", 5);
         Start();
-        Game.Click("CheckButton");
-        Game.Wait(2.1f);
         var flash = Game.Player.GetComponent<FlashLight>();
+        Assert.True(Holds(4));
+        Assert.Equal(5, flash.flashPower);
+        Game.Click("FlashButton");
+        Assert.True(flash.flashLight.enabled && Shown("PowerPrograss"));
         Game.Click("FlashButton");
         Assert.False(flash.flashLight.enabled);
         Game.Click("FlashButton");
-        Assert.True(flash.flashLight.enabled && Shown("PowerPrograss"));
-        Game.Wait(1);
+        Game.Wait(5.5f);
         Assert.Equal(0, Data.batteryNum);
         Assert.False(Holds(4));
         Assert.InRange(flash.flashPower, 29, 30);
