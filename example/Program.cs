@@ -36,6 +36,8 @@ namespace Example
 
         static void Show(string message)
         {
+            // A scene loads at the end of a frame and its scripts start in the next: run those frames first.
+            while (Host.PendingScene >= 0 || Host.SceneJustLoaded) Host.Frame();
             Console.Out.Write(message != null ? message + Environment.NewLine : Game.Screen());
             Console.Out.Flush();
         }

@@ -369,7 +369,12 @@ namespace Example
             var news = UI("NewsButton", shower, typeof(Button), typeof(News)).GetComponent<News>();
             news.texts = new[] { "一则旧新闻。" };
             news.texts2 = new[] { "字条上写着几行字。" };
-            Btn("CloseItemButton", shower, () => { shower.SetActive(false); UIManager.ClosePageButton(); });
+            Btn("CloseItemButton", shower, () =>
+            {
+                shower.SetActive(false);
+                ui.itemTextShower3Panel.SetActive(false);
+                UIManager.ClosePageButton();
+            });
 
             ui.checkButton = Panel("CheckButton", canvas, typeof(Check));
             Label("CheckText", ui.checkButton);

@@ -20,6 +20,7 @@ namespace UnityStandIn
         internal static readonly List<string> log = new List<string>();
         internal static readonly List<string> errors = new List<string>();
         internal static int pendingScene = -1, activeScene = -1;
+        internal static bool justLoaded;   // a scene was loaded and no frame has run since: its Start is due
         internal static float hostTime;
 
         static int building;
@@ -68,6 +69,7 @@ namespace UnityStandIn
             log.Clear();
             errors.Clear();
             pendingScene = activeScene = -1;
+            justLoaded = false;
             hostTime = 0;
             building = 0;
             Physics2D.contacts.Clear();
@@ -297,6 +299,7 @@ namespace UnityStandIn
 
         internal static void Frame()
         {
+            justLoaded = false;
             hostTime += FrameTime;
             Time.deltaTime = FrameTime * Time.timeScale;
             Time.time += Time.deltaTime;
@@ -335,6 +338,7 @@ namespace UnityStandIn
             foreach (var go in objects.Where(g => g.transform.parentTransform == null && !g.dontDestroy).ToList())
                 DestroyNow(go);
             activeScene = index;
+            justLoaded = true;
             if (builders.TryGetValue(index, out var builder)) Build(builder);
             else Log("Error: no scene has build index " + index);
         }

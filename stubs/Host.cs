@@ -92,6 +92,7 @@ namespace UnityStandIn
         public static IEnumerable<GameObject> Objects => Engine.objects.Where(g => !g.destroyed).ToList();
         public static GameObject Find(string name) => Engine.objects.FirstOrDefault(g => !g.destroyed && g.name == name && g.activeInHierarchy);
         public static int PendingScene => Engine.pendingScene;
+        public static bool SceneJustLoaded => Engine.justLoaded;
         public static int ActiveScene => Engine.activeScene;
         public static float Time => Engine.hostTime;
     }

@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using Cinemachine;
 using Example;
@@ -266,5 +267,29 @@ public class GameRuleTests : GameTest
         Assert.True(Shown("Drawer"));
         Game.Click("CheckButton");
         Assert.False(Shown("Drawer"));
+    }
+
+    [Fact]
+    public void TheHostPrintsEachScreenOnceALoadedSceneHasStarted()
+    {
+        Save(1, 13.85f, false, ("kitchenNum", 1));
+        PlayerPrefs.Save();
+        var (stdin, stdout, output) = (System.Console.In, System.Console.Out, new StringWriter());
+        System.Environment.SetEnvironmentVariable("GAME_PREFS", PrefsPath);
+        System.Console.SetIn(new StringReader("click AboutButton\nwait 1\nclick BackButton\nclick StartButton\nwait 1\nclick CheckButton\n"));
+        System.Console.SetOut(output);
+        try { Program.Main(); }
+        finally
+        {
+            System.Console.SetIn(stdin);
+            System.Console.SetOut(stdout);
+            System.Environment.SetEnvironmentVariable("GAME_PREFS", null);
+        }
+        var screens = output.ToString().Split("== scene ").Skip(1).ToArray();
+        Assert.Equal(7, screens.Length);
+        Assert.Contains("StartText: 继续", screens[0]);
+        Assert.StartsWith("0 ", screens[3]);
+        Assert.StartsWith("2 ", screens[6]);
+        Assert.Contains("player x 4.40", screens[6]);
     }
 }

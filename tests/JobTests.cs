@@ -137,6 +137,7 @@ public class JobTests : GameTest
         Assert.Equal("一张写着密码的纸片。", Label("ItemTextPanel"));
         Game.Click("CloseItemButton");
         Game.Click("diray");
+        Assert.False(Shown("ItemTextPanel"));
         Assert.StartsWith("2020年3月25日", Label("ItemImage"));
         foreach (var date in new[] { "2020年3月27日", "2020年4月1日", "2020年3月25日" })
         {
