@@ -13,11 +13,11 @@ public class News : MonoBehaviour
     {
         if (DataManager.dm.diary1In == 1)//如果拿到了第一个物品
         {
-            texts = new string[] { "十年前，正好是他父母去世的那年。",
+            string[] diaryTexts = new string[] { "十年前，正好是他父母去世的那年。",
             "困扰陈的事情一定和他父母有关了。",
             "是什么原因让十年前的事情一直影响着陈？" };
             DataManager.dm.diary1In = 2;
-            UIManager.ShowDialog(texts, 3f, true);
+            UIManager.ShowDialog(diaryTexts, 3f, true);
         }
         if (DataManager.dm.news == 1)
         {

@@ -62,6 +62,7 @@ public class StrongBox : MonoBehaviour
     public void OpenBox()
     {
         DataManager.dm.strongBoxOpen = 1;
+        UIManager.CloseCheckButton();
 
         ShowOPen();
     }

@@ -236,7 +236,12 @@ public class GameRuleTests : GameTest
     [Fact]
     public void PicturesAndNewsReadOnceByType()
     {
-        Play(1, 6.6f, false);
+        Play(1, 6.6f, false, ("dirayNum", 1), ("diary0Num", 1));
+        Game.Click("diray");
+        Game.Click("NewsButton");
+        Assert.Equal("十年前，正好是他父母去世的那年。", Dialog);
+        Game.Click("CloseItemButton");
+        Game.Wait(9);
         Game.Click("CheckButton");
         Assert.Equal("一张旧报纸。", Label("ItemTextPanel"));
         Assert.Equal(1, Data.news);

@@ -212,6 +212,7 @@ public class JobTests : GameTest
         Assert.Equal(1, Data.strongBoxOpen);
         Assert.True(Shown("Jewel(Clone)"));
         Game.Click("CloseStrongBoxButton");
+        Assert.False(Shown("CheckButton"));
         Check("Door5");
         Game.Wait(0.1f);
         Game.Click("CheckButton");

@@ -146,6 +146,7 @@ public class RuleTests : StandInTest
             }
         });
         void Dial(int which, int times) { for (int i = 0; i < times; i++) dials[which].ClickCode(); }
+        UIManager.uiM.checkButton = new GameObject("CheckButton");   // shown, as at the box
 
         Dial(1, 6);
         Dial(3, 7);
@@ -157,5 +158,7 @@ public class RuleTests : StandInTest
         Assert.Equal(1, DataManager.dm.strongBoxOpen);   // 0 6 0 8
         Assert.Equal("open", box.GetComponent<SpriteRenderer>().sprite.name);
         Assert.Equal("Jewel(Clone)", box.jewelSlot.transform.GetChild(0).name);
+        Assert.Equal(1, box.jewelSlot.transform.childCount);
+        Assert.False(UIManager.uiM.checkButton.activeSelf);
     }
 }
