@@ -32,15 +32,11 @@ public class PlayRewardAds : MonoBehaviour, IUnityAdsListener {
     }
 
     /// <summary>
-    /// Clicking grants one battery and opens the thank-you panel right away.
+    /// Clicking shows the ad and opens the thank-you panel; the reward comes in OnUnityAdsDidFinish.
     /// </summary>
     void ShowRewardedVideo()
     {
-        DataManager.dm.batteryNum++;
-
-        ItemManager.AddItem(ItemManager.im.batteryNum);
-
-        UIManager.ShowDialog("额外的电池已经放入了你的物品栏。",true);
+        Advertisement.Show(myPlacementId);
         ShowThanks();
 
     }
@@ -118,5 +114,10 @@ public class PlayRewardAds : MonoBehaviour, IUnityAdsListener {
         {
             thankPanel.SetActive(false);
         }
+    }
+
+    void OnDestroy()
+    {
+        Advertisement.RemoveListener(this);
     }
 }

@@ -42,7 +42,6 @@ public abstract class GameTest : StandInTest
 
     protected static GameObject Find(string name) => Host.Find(name);
     protected static bool Shown(string name) => Host.Find(name) != null;
-    protected static T One<T>() => Host.Objects.Select(g => g.GetComponent<T>()).First(c => c != null);
     protected static GameObject SlotOf(string item) => Host.Objects.First(g => g.GetComponent<Slot>()?.item.name == item);
     protected static string Label(string name) => Find(name).GetComponentInChildren<TextMeshProUGUI>().text;
     protected static string Dialog => UIManager.uiM.dialogPanel.activeSelf ? UIManager.uiM.dialog.text : null;

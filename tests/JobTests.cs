@@ -321,6 +321,8 @@ public class JobTests : GameTest
         Assert.Equal(0, LightManager.lm.gloabalLight.intensity);
         Assert.True(Shown("PrograssBar") && Shown("FlashButton"));
 
+        Game.Click("MenuButton");   // the reward button starts and listens for ads
+        Game.Click("CloseMenuButton");
         DieInBed();
         Game.Click("MainMenuButton");
         Game.Wait(0.1f);
@@ -330,6 +332,10 @@ public class JobTests : GameTest
         Game.Wait(1);
         Assert.Equal(3, Host.ActiveScene);
         Assert.True(Shown("Canvas") && GameManager.gm != null);
+        // The left game's reward button is gone with its ad listener: one ad, one battery.
+        Game.Click("MenuButton");
+        Game.Click("AdButton");
+        Assert.Equal(1, Data.batteryNum);
     }
 
     [Fact]
@@ -408,10 +414,9 @@ public class JobTests : GameTest
         Assert.Equal("额外的电池已经放入了你的物品栏。", Dialog);
         Game.Wait(3.1f);
         Assert.False(Shown("ThankPanel"));
-        var ads = One<PlayRewardAds>();
-        ads.OnUnityAdsDidFinish(Scenes.Placement, ShowResult.Finished);
-        ads.OnUnityAdsDidFinish(Scenes.Placement, ShowResult.Skipped);
-        Assert.Equal(2, Data.batteryNum);
+        Advertisement.Result = ShowResult.Skipped;
+        Game.Click("AdButton");
+        Assert.Equal(1, Data.batteryNum);
     }
 
     [Fact]
