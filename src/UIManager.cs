@@ -111,6 +111,8 @@ public class UIManager : MonoBehaviour
     }
     public static void ShowDialog(string text)
     {
+        // A new dialog drops the lines still queued from an earlier multi-text one.
+        uiM.texts = null;
         SetDialogText(text);
         // Each call restarts the timer at dialogMaxTime and blocks movement until the dialog
         // closes.

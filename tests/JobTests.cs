@@ -126,6 +126,13 @@ public class JobTests : GameTest
         Assert.Equal(1, Data.kitchenNum);
         Assert.True(Holds(0));
         Assert.Equal("一把钥匙,我得试试它能开哪扇门,这是老套的游戏的惯用套路", Dialog);
+
+        // Picked up while the fridge's lines still run: the pickup's own line stays.
+        Play(2, 3, false);
+        Game.Click("CheckButton");
+        Collect("Code2(Clone)");
+        Game.Wait(1);
+        Assert.Equal("一张写着密码的纸片。", Dialog);
     }
 
     [Fact]
