@@ -65,7 +65,6 @@ public class Collectable : MonoBehaviour
                 if (showTexts.Length != 0)
                 {
                     UIManager.ShowDialog(showTexts, 2.5f, isMove);
-                    return;
                 }
                 else
                     UIManager.ShowDialog(showString, isMove);
