@@ -32,6 +32,10 @@ public class TableController : MonoBehaviour
             {
                 AudiaoManager.PlayToilet();
                 drawer.SetActive(!drawer.activeSelf);
+                if (drawer.activeSelf)
+                    UIManager.SetCheckButtonText("关闭");
+                else
+                    UIManager.SetCheckButtonText("打开");
             }
         }
     }

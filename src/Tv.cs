@@ -41,11 +41,13 @@ public class Tv : MonoBehaviour
                 if (screen.activeSelf)
                 {
                     audioSource.Stop();
+                    UIManager.SetCheckButtonText("打开");
                 }
 
                 else
                 {
                     audioSource.Play();
+                    UIManager.SetCheckButtonText("关闭");
                 }
                 screen.SetActive(!screen.activeSelf);
             }
