@@ -58,7 +58,7 @@ public class AudiaoManager : MonoBehaviour
         am.source1.clip = am.step;
         am.source1.Play();
     }
-    public static void PlayerHandEvent()
+    public static void PlayHandEvent()
     {
         am.fxSource.clip = am.handEvent;
         am.fxSource.Play();

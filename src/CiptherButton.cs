@@ -18,12 +18,12 @@ public class CiptherButton : MonoBehaviour
         {
             num++;
         }
-        SwitchCipther();
+        SwitchCipher();
         SwitchSprite();
         cipherPanel.UnLock();
 
     }
-    void SwitchCipther()
+    void SwitchCipher()
     {
         switch (_CipherId)
         {

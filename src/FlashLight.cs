@@ -28,7 +28,7 @@ public class FlashLight : MonoBehaviour
         }
         else
         {
-            CLoseFlash();
+            CloseFlash();
         }
 
         //白天不开灯，传过来的都是打开的，所以要手动肉真
@@ -76,7 +76,7 @@ public class FlashLight : MonoBehaviour
             {                
                 //没有电池,自动关闭手电
                 open = false;
-                CLoseFlash();
+                CloseFlash();
             }
 
 
@@ -85,7 +85,7 @@ public class FlashLight : MonoBehaviour
     }
 
     //开关手电用的
-    public void CLoseFlash()
+    public void CloseFlash()
     {
         UIManager.ClosePowerPrograss();
         if (flashLight.enabled == true)
@@ -119,7 +119,7 @@ public class FlashLight : MonoBehaviour
         AudiaoManager.PlayFlash();
         if (open)
         {
-            CLoseFlash();
+            CloseFlash();
         }
         else
         {

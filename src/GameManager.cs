@@ -12,7 +12,7 @@ public class GameManager : MonoBehaviour
     public bool isDay;
 
     [Header("怪物逻辑数据")]
-    private float secondsConut;
+    private float secondsCount;
     private int ghostSeconds;
     public bool ghostAppear;//怪物是否出现
     public float ghostProbability;
@@ -27,7 +27,7 @@ public class GameManager : MonoBehaviour
     public float nightmareProbability;
     public int nightmarePerProb=3;
     public bool nightmareAppear;
-    private float secondsConut2;
+    private float secondsCount2;
     private int nightmareSeconds;
     public float nightmareAppearTime;
     public float nightmareAppearTimeMax=7;
@@ -68,7 +68,7 @@ public class GameManager : MonoBehaviour
         if (isDay)
             OnDay();
         else
-            OnNaight();
+            OnNight();
     }
     /// <summary>
     /// 通过场景内的门的ID切换场景
@@ -76,7 +76,7 @@ public class GameManager : MonoBehaviour
     /// <param name="index"></param>
     public static void LoadSceneByDoorId(int index)
     {
-        gm.savaPLayerFlashOnScene();
+        gm.SavePlayerFlashOnScene();
         int targetIndex = 0;
         switch (index)
         {
@@ -105,9 +105,9 @@ public class GameManager : MonoBehaviour
     }
 
 
-    public static void GameOver(string dieResonText)
+    public static void GameOver(string dieReasonText)
     {
-        UIManager.ShowGameOverPanel(dieResonText);
+        UIManager.ShowGameOverPanel(dieReasonText);
     }
     private void Update()
     {
@@ -141,10 +141,10 @@ public class GameManager : MonoBehaviour
         isDay = true;
         LightManager.OnDayLight();
         UIManager.SwitchFlashButton();
-        player.GetComponent<FlashLight>().CLoseFlash();
+        player.GetComponent<FlashLight>().CloseFlash();
         player.GetComponent<FlashLight>().flashLightP.enabled = false;
     }
-    private void OnNaight()
+    private void OnNight()
     {
         CheckDiary();
         PostManager.NightPost();
@@ -163,7 +163,7 @@ public class GameManager : MonoBehaviour
         UIManager.SwitchFlashButton();
         FirstNightEvent();
     }
-    private void savaPLayerFlashOnScene()
+    private void SavePlayerFlashOnScene()
     {
         DataManager.dm.flashPower = player.GetComponent<FlashLight>().flashPower;
         DataManager.dm.open = player.GetComponent<FlashLight>().open;
@@ -188,7 +188,7 @@ public class GameManager : MonoBehaviour
                 {
                     if (!nightmareAppear)
                     {
-                        if (secondsConut2 >= nightmareSeconds)
+                        if (secondsCount2 >= nightmareSeconds)
                         {
                             nightmareSeconds += 2;
                             nightmareProbability += nightmarePerProb;
@@ -199,7 +199,7 @@ public class GameManager : MonoBehaviour
                                 impulseSource.GenerateImpulse();
                             }
                         }
-                        secondsConut2 += Time.deltaTime;
+                        secondsCount2 += Time.deltaTime;
                     }
                     else
                     {
@@ -254,7 +254,7 @@ public class GameManager : MonoBehaviour
     private void SleepOnDay()
     {
         sleepOnDay = false;
-        OnNaight();
+        OnNight();
         PlayerWake();
     }
     /// <summary>

@@ -16,7 +16,7 @@ public class HandEvent : MonoBehaviour
             cinemachine.Priority = 12;
             brain.m_DefaultBlend.m_Style = CinemachineBlendDefinition.Style.EaseInOut;
             GameManager.gm.playerMove = false;
-            AudiaoManager.PlayerHandEvent();
+            AudiaoManager.PlayHandEvent();
             Invoke("OutEvent", 3);
         }
     }

@@ -14,7 +14,7 @@ public class StrongBox : MonoBehaviour
     {
         //如果保险箱已经被打开,则显示出物品和打开状态
         if (DataManager.dm.strongBoxOpen == 1)
-            ShowOPen();
+            ShowOpen();
     }
     private void OnTriggerEnter2D(Collider2D other)
     {
@@ -64,9 +64,9 @@ public class StrongBox : MonoBehaviour
         DataManager.dm.strongBoxOpen = 1;
         UIManager.CloseCheckButton();
 
-        ShowOPen();
+        ShowOpen();
     }
-    private void ShowOPen()
+    private void ShowOpen()
     {
         //如果保险箱已经被打开,并且没有获取物品
         if (DataManager.dm.strongBoxOpen == 1 && DataManager.dm.jewelBuild==0)

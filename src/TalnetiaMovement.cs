@@ -34,7 +34,7 @@ public class TalnetiaMovement : MonoBehaviour
         screenH = Screen.height;
         screenW = Screen.width;
 
-        CreatePalyer();
+        CreatePlayer();
     }
 
     // Update is called once per frame
@@ -96,11 +96,11 @@ public class TalnetiaMovement : MonoBehaviour
     {
         // Vertical velocity is kept so gravity still applies while walking.
         rb.velocity = new Vector2(xVelocity*speed, rb.velocity.y);
-        FilpDirction();
+        FlipDirection();
     }
 
     //根据速度调整方向
-    private void FilpDirction()
+    private void FlipDirection()
     {
         // Zero velocity keeps the last facing.
         if (xVelocity < 0)
@@ -114,12 +114,12 @@ public class TalnetiaMovement : MonoBehaviour
     }
 
     //返回射线
-    private RaycastHit2D Raycast(Vector2 offset, Vector2 rayDirction, float length, LayerMask layer)
+    private RaycastHit2D Raycast(Vector2 offset, Vector2 rayDirection, float length, LayerMask layer)
     {
         Vector2 origin = (Vector2)transform.position;
-        RaycastHit2D hit = Physics2D.Raycast(origin + offset, rayDirction, length, layer);
+        RaycastHit2D hit = Physics2D.Raycast(origin + offset, rayDirection, length, layer);
         Color color = hit ? Color.red : Color.white;
-        Debug.DrawRay(origin + offset, rayDirction * length, color);
+        Debug.DrawRay(origin + offset, rayDirection * length, color);
         return hit;
     }
 
@@ -154,7 +154,7 @@ public class TalnetiaMovement : MonoBehaviour
     }
 
     //根据读取的游戏进度给周摆位置
-    private void CreatePalyer()
+    private void CreatePlayer()
     {
         Vector2 pos= DataManager.dm.playerPosition;
         // (-100, -100) marks "no saved position". The player then keeps its scene position.

@@ -40,7 +40,7 @@ public class UIManager : MonoBehaviour
     public GameObject prograssBar,powerPrograss;
     Mask prograssMask;
     public Mask powerPrograssMask;
-    float maskHight,powerMaskHight;
+    float maskHeight,powerMaskHeight;
 
     public GameObject gameOverPanel;
     public GameObject diedReson;
@@ -94,8 +94,8 @@ public class UIManager : MonoBehaviour
         powerPrograssMask = powerPrograss.GetComponentInChildren<Mask>();
         // Full mask heights are cached here. SetPrograss and SetPowerPrograss scale from these
         // values.
-        maskHight = prograssMask.rectTransform.rect.height;
-        powerMaskHight = powerPrograssMask.rectTransform.rect.height;
+        maskHeight = prograssMask.rectTransform.rect.height;
+        powerMaskHeight = powerPrograssMask.rectTransform.rect.height;
     }
 
     static void SetDialogText(string text)
@@ -460,12 +460,12 @@ public class UIManager : MonoBehaviour
     public static void SetPrograss(float prograss)
     {
         // prograss is a fraction of the full height, e.g. 0.25 × 200 gives a mask 50 high.
-        uiM.prograssMask.rectTransform.SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, uiM.maskHight * prograss);
+        uiM.prograssMask.rectTransform.SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, uiM.maskHeight * prograss);
     }
 
     public static void SetPowerPrograss(float prograss)
     {
-        uiM.powerPrograssMask.rectTransform.SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, uiM.powerMaskHight * prograss);
+        uiM.powerPrograssMask.rectTransform.SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, uiM.powerMaskHeight * prograss);
     }
 
     public static void ShowPowerPrograss()
