@@ -24,49 +24,49 @@ public class ItemOnDrag : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDr
 
     public void OnEndDrag(PointerEventData eventData)
     {
-        GameObject t = eventData.pointerCurrentRaycast.gameObject;
-        if (t == null)
+        GameObject target = eventData.pointerCurrentRaycast.gameObject;
+        if (target == null)
         {
             //没有找到任何物体
             transform.SetParent(originalParent);
             GetComponent<CanvasGroup>().blocksRaycasts = true;
             return;
         }
-        if (t.name.Equals("SlotPanel")) //搜到它上面是否有蓝宝石，有的话蓝宝石背景板
+        if (target.name.Equals("SlotPanel")) //搜到它上面是否有蓝宝石，有的话蓝宝石背景板
         {
             if (gameObject.GetComponent<Slot>().item.itemID == 13)
             {
-                transform.SetParent(t.transform);
+                transform.SetParent(target.transform);
                 transform.localPosition = Vector3.zero;
-                RectTransform tt = t.GetComponent<RectTransform>();
-                gameObject.GetComponent<RectTransform>().sizeDelta = new Vector2(tt.rect.width, tt.rect.height);
+                RectTransform targetRect = target.GetComponent<RectTransform>();
+                gameObject.GetComponent<RectTransform>().sizeDelta = new Vector2(targetRect.rect.width, targetRect.rect.height);
                 transform.GetComponent<Image>().raycastTarget = false;
                 GameManager.gm.blueJewelSlot.OpenBookShelf();
             }
             else
                 transform.SetParent(originalParent);
         }
-        else if (t != null && (t.name.Equals("Image1") || t.name.Equals("Image2") || t.name.Equals("Image3")))
+        else if (target != null && (target.name.Equals("Image1") || target.name.Equals("Image2") || target.name.Equals("Image3")))
         {//判断一下当前夹住的图片是否置换了物品，有的话丢掉被置换的物品
-            ItemOnDrag i = t.GetComponentInChildren<ItemOnDrag>();
-            if (i != null)
+            ItemOnDrag replaced = target.GetComponentInChildren<ItemOnDrag>();
+            if (replaced != null)
             {
-                i.transform.SetParent(originalParent);
+                replaced.transform.SetParent(originalParent);
             }
-            transform.SetParent(t.transform);
-            transform.position = t.transform.position;
+            transform.SetParent(target.transform);
+            transform.position = target.transform.position;
             dc = GameObject.FindWithTag("DoorCipher").GetComponent<DoorCipher>();
             dc.checkCipher();
         }
-        else if (t != null && t.name.Equals("Item(Clone)"))
+        else if (target != null && target.name.Equals("Item(Clone)"))
         {// 判断一下当前夹住的图片是否置换了物品，有的话替换它们的父物体
-            Transform ts = t.transform.parent;
-            transform.SetParent(ts);
-            t.transform.SetParent(originalParent);
-            GameObject tt = GameObject.FindWithTag("DoorCipher");
-            if (tt != null)
+            Transform targetParent = target.transform.parent;
+            transform.SetParent(targetParent);
+            target.transform.SetParent(originalParent);
+            GameObject doorCipherPanel = GameObject.FindWithTag("DoorCipher");
+            if (doorCipherPanel != null)
             {
-                dc = tt.GetComponent<DoorCipher>();
+                dc = doorCipherPanel.GetComponent<DoorCipher>();
                 dc.checkCipher();
             }
         }

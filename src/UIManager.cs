@@ -82,12 +82,12 @@ public class UIManager : MonoBehaviour
     {
         // Tweens are built once, paused and not auto-killed, so SwitchItemPanel can replay them
         // forward and backward through their targets.
-        var v =itemsPanel.GetComponent<RectTransform>().DOAnchorPosY(-55f, 0.3f, false);
-        v.SetAutoKill(false);
-        v.Pause();
-        var w = itemButton.GetComponent<RectTransform>().DOAnchorPosY(-150f, 0.3f, false);
-        w.SetAutoKill(false);
-        w.Pause();
+        var itemsPanelTween =itemsPanel.GetComponent<RectTransform>().DOAnchorPosY(-55f, 0.3f, false);
+        itemsPanelTween.SetAutoKill(false);
+        itemsPanelTween.Pause();
+        var itemButtonTween = itemButton.GetComponent<RectTransform>().DOAnchorPosY(-150f, 0.3f, false);
+        itemButtonTween.SetAutoKill(false);
+        itemButtonTween.Pause();
         itemButton.GetComponent<Button>().onClick.AddListener(SwitchItemPanel);
 
         prograssMask = prograssBar.GetComponentInChildren<Mask>();

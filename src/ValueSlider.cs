@@ -21,9 +21,9 @@ public class ValueSlider : MonoBehaviour
         slider.onValueChanged.AddListener(ValueChange);
     }
 
-    public void ValueChange(float even)
+    public void ValueChange(float value)
     {
-        audioMixer.SetFloat("Master", even);
+        audioMixer.SetFloat("Master", value);
     }
 
 }
