@@ -146,24 +146,17 @@ public class DataManager : MonoBehaviour
         {
             PlayerPrefs.SetInt("isDay", 1);
         }
-        int i = (dm.batteryBuild == true) ? 1 : 0;
-        PlayerPrefs.SetInt("batteryBuild", i);
+        PlayerPrefs.SetInt("batteryBuild", dm.batteryBuild ? 1 : 0);
        
         dm.flashPower = GameManager.player.GetComponent<FlashLight>().flashPower;
         PlayerPrefs.SetFloat("flashPower", dm.flashPower);                           //浮点类型
 
-        int g = (dm.door1 == true) ? 1 : 0;
-        PlayerPrefs.SetInt("door1", g);
-        int g2 = (dm.door2 == true) ? 1 : 0;
-        PlayerPrefs.SetInt("door2", g2);
-        int g3 = (dm.door3 == true) ? 1 : 0;
-        PlayerPrefs.SetInt("door3", g3);
-        int g4 = (dm.door4 == true) ? 1 : 0;
-        PlayerPrefs.SetInt("door4", g4);
-        int g5 = (dm.door5 == true) ? 1 : 0;
-        PlayerPrefs.SetInt("door5", g5);
-        int g6 = (dm.door0 == true) ? 1 : 0;
-        PlayerPrefs.SetInt("door0", g6);
+        PlayerPrefs.SetInt("door1", dm.door1 ? 1 : 0);
+        PlayerPrefs.SetInt("door2", dm.door2 ? 1 : 0);
+        PlayerPrefs.SetInt("door3", dm.door3 ? 1 : 0);
+        PlayerPrefs.SetInt("door4", dm.door4 ? 1 : 0);
+        PlayerPrefs.SetInt("door5", dm.door5 ? 1 : 0);
+        PlayerPrefs.SetInt("door0", dm.door0 ? 1 : 0);
         PlayerPrefs.SetInt("code1Build", dm.code1Build);
         PlayerPrefs.SetInt("code2Build", dm.code2Build);
         PlayerPrefs.SetInt("code3Build", dm.code3Build);
@@ -240,8 +233,7 @@ public class DataManager : MonoBehaviour
         dm.code2 = PlayerPrefs.GetInt("code2", 0);
         dm.code3 = PlayerPrefs.GetInt("code3", 0);
         //bool类型不存在，把他变成int类型然后让int判断
-        int d = PlayerPrefs.GetInt("isDay", 0);
-        dm.isDay = (d == 0) ? true : false;
+        dm.isDay = PlayerPrefs.GetInt("isDay", 0) == 0;
         dm.batteryBuild = (PlayerPrefs.GetInt("batteryBuild", 1) == 1) ? true : false;
 
         dm.flashPower = PlayerPrefs.GetFloat("flashPower",0);//从DM读数据到flashPower，

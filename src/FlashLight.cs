@@ -131,7 +131,6 @@ public class FlashLight : MonoBehaviour
     {     
         if (flashPower <= 0)
         {
-            ItemList temp = ItemManager.im.itemList;
             //替换电池
             if (DataManager.dm.batteryNum!=0)
             {

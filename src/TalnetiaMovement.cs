@@ -116,7 +116,7 @@ public class TalnetiaMovement : MonoBehaviour
     //返回射线
     private RaycastHit2D Raycast(Vector2 offset, Vector2 rayDirection, float length, LayerMask layer)
     {
-        Vector2 origin = (Vector2)transform.position;
+        Vector2 origin = transform.position;
         RaycastHit2D hit = Physics2D.Raycast(origin + offset, rayDirection, length, layer);
         Color color = hit ? Color.red : Color.white;
         Debug.DrawRay(origin + offset, rayDirection * length, color);
